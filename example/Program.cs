@@ -33,7 +33,9 @@ public static class Program
         {
             PlayerPrefs.SetInt(pair[0], int.Parse(pair[1]));
         }
-        add("camera", true, "MainCamera").AddComponent<Camera>();
+        GameObject camera = add("camera", true, "MainCamera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<click_sound>().click_source = camera.AddComponent<AudioSource>();
         HEADER header = add("header", true).AddComponent<HEADER>();
         header.player_bar = header.gameObject.AddComponent<Image>();
         header.player_progress_level_no = header.gameObject.AddComponent<Text>();
@@ -53,8 +55,10 @@ public static class Program
         }
         if (args.Contains("gameplay"))
         {
-            add("player", true, "Player");
-            add("ingamegui", true, "ingamegui");
+            add("player", true, "Player").AddComponent<player_cross_hair>().cross_hair = add("cross_hair", false);
+            in_game_gui gui = add("ingamegui", true, "ingamegui").AddComponent<in_game_gui>();
+            gui.para_objs = new[] { add("controls", false) };
+            gui.banner = add("banner", true);
             store_item_controller controller = add("item_controller", true).AddComponent<store_item_controller>();
             controller.medic_button = add("medic_in_game", false);
             controller.air_strike_button = add("air_strike_in_game", false);
@@ -71,7 +75,8 @@ public static class Program
 
     public static string state() =>
         string.Join(" ", scene.Values.Where(o => o.GetComponent<Text>() != null).Select(o => $"{o.name}={o.GetComponent<Text>().text}"))
-        + $" | bar {scene["header"].GetComponent<Image>().fillAmount:0.###} | time {Time.timeScale} | active: "
+        + $" | bar {scene["header"].GetComponent<Image>().fillAmount:0.###} | time {Time.timeScale}"
+        + $" | click {(scene["camera"].GetComponent<AudioSource>().isPlaying ? "played" : "none")} | active: "
         + string.Join(" ", scene.Values.Where(o => o.activeSelf).Select(o => o.name));
 
     public static void Main(string[] args)
@@ -88,6 +93,7 @@ public static class Program
                 continue;
             }
             object arg = words.Length < 3 ? null : int.TryParse(words[2], out int number) ? number : scene.GetValueOrDefault(words[2]);
+            scene["camera"].GetComponent<AudioSource>().isPlaying = false;
             try
             {
                 target.SendMessage(words[1], arg);

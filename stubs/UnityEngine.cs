@@ -100,6 +100,13 @@ namespace UnityEngine
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
     }
 
+    public class AudioSource : Component
+    {
+        public bool isPlaying;
+
+        public void Play() => isPlaying = true;
+    }
+
     public static class PlayerPrefs
     {
         static Dictionary<string, int> values = new Dictionary<string, int>();

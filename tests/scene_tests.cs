@@ -72,5 +72,31 @@ public class scene_tests
         Program.scene["store"].SendMessage("button_panel_clicked", 2);
         Program.scene["store"].SendMessage("button_panel_clicked", 1);
         Assert.Equal(new[] { false, true, false, false }, tabs());
+        Assert.True(Program.scene["camera"].GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void back_in_a_level_closes_the_store_and_gives_the_level_back()
+    {
+        Program.load("gameplay");
+        Program.scene["store"].SendMessage("back_pressed");
+        Assert.False(active("store"));
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(active("cross_hair"));
+        Assert.True(active("controls"));
+        Assert.False(active("banner"));
+    }
+
+    [Fact]
+    public void back_outside_a_level_returns_only_to_a_recorded_panel()
+    {
+        Program.load();
+        GameObject store = Program.scene["store"];
+        store.SendMessage("back_pressed");
+        Assert.True(active("store"));
+        store.SendMessage("set_prev_panel", Program.scene["main_menu"]);
+        store.SendMessage("back_pressed");
+        Assert.False(active("store"));
+        Assert.True(active("main_menu"));
     }
 }
