@@ -217,7 +217,10 @@ public class store_selection : MonoBehaviour
 
     public void close_panels()
     {
-
+        foreach (GameObject panels in store_item_panel_active)
+        {
+            panels.SetActive(false);
+        }
     }
     public void button_item_clicked(int no)
     {
@@ -244,6 +247,7 @@ public class store_selection : MonoBehaviour
     public void open_store_panel_no(int temp)
     {
         panel_to_activate = temp;
+        button_panel_clicked(panel_to_activate);
     }
 
     public void header_off()

@@ -76,6 +76,24 @@ public class scene_tests
     }
 
     [Fact]
+    public void open_store_panel_no_shows_that_tab_alone()
+    {
+        Program.load();
+        Program.scene["store"].SendMessage("button_panel_clicked", 1);
+        Program.scene["store"].SendMessage("open_store_panel_no", 2);
+        Assert.Equal(new[] { false, false, true, false }, tabs());
+    }
+
+    [Fact]
+    public void close_panels_hides_every_tab()
+    {
+        Program.load();
+        Program.scene["store"].SendMessage("button_panel_clicked", 1);
+        Program.scene["store"].SendMessage("close_panels");
+        Assert.Equal(new[] { false, false, false, false }, tabs());
+    }
+
+    [Fact]
     public void back_in_a_level_closes_the_store_and_gives_the_level_back()
     {
         Program.load("gameplay");
