@@ -26,11 +26,10 @@ public class HEADER : MonoBehaviour
 
         // Read as float so the division is not integer division; 3 unlocked gives 3/30 = 0.1, not
         // 0.
-        float levelPrefsDefault = PlayerPrefs.GetInt("levels_unlocked");
-        float totalLevelsDefault = 30;
-        float resultDefault = levelPrefsDefault / totalLevelsDefault;
-        player_bar.fillAmount = resultDefault;
-        player_progress_level_no.text = levelPrefsDefault.ToString();
+        float levels_unlocked = PlayerPrefs.GetInt("levels_unlocked");
+        float total_levels = 30;
+        player_bar.fillAmount = levels_unlocked / total_levels;
+        player_progress_level_no.text = levels_unlocked.ToString();
 
     }
 }
