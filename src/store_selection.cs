@@ -178,15 +178,15 @@ public class store_selection : MonoBehaviour
         total_grenade_pack = PlayerPrefs.GetInt("grenade_count");
         total_rocket_pack = PlayerPrefs.GetInt("rocket_count");
         show_values[] values = FindObjectsOfType(typeof(show_values)) as show_values[];
-        foreach (show_values medic_activate in values)
+        foreach (show_values shown_value in values)
         {
-            medic_activate.show();
+            shown_value.show();
         }
         if (is_game_play)
         {
             // In gameplay a store_item_controller must exist in the scene.
-            store_item_controller medic_activete = FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
-            medic_activete.calculate_variable_values();
+            store_item_controller item_controller = FindObjectOfType(typeof(store_item_controller)) as store_item_controller;
+            item_controller.calculate_variable_values();
         }
     }
     public void set_prev_panel(GameObject obj)
@@ -239,9 +239,9 @@ public class store_selection : MonoBehaviour
     public void show_values_function()
     {
         show_values[] values = FindObjectsOfType(typeof(show_values)) as show_values[];
-        foreach (show_values medic_activate in values)
+        foreach (show_values shown_value in values)
         {
-            medic_activate.show();
+            shown_value.show();
         }
     }
     public void open_store_panel_no(int temp)
