@@ -244,9 +244,9 @@ public class store_selection : MonoBehaviour
             shown_value.show();
         }
     }
-    public void open_store_panel_no(int temp)
+    public void open_store_panel_no(int no)
     {
-        panel_to_activate = temp;
+        panel_to_activate = no;
         button_panel_clicked(panel_to_activate);
     }
 
